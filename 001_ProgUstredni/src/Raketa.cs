@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace ProgUstredni
 {
@@ -67,21 +68,19 @@ namespace ProgUstredni
 				if (id == -1)
 				{
 					id = rid;
-					// Turning dots into commas makes parsing depend on a culture that uses a
-					// decimal comma.
-					L = float.Parse(subs[4].Split(' ')[0].Replace('.', ','));
-					R = float.Parse(subs[4].Split(' ')[1].Replace('.', ','));
+					L = float.Parse(subs[4].Split(' ')[0], CultureInfo.InvariantCulture);
+					R = float.Parse(subs[4].Split(' ')[1], CultureInfo.InvariantCulture);
 					W = R - L;
 				}
 
 				// Replies for any other id are ignored, leaving the state as it was.
 				if (id == rid)
 				{
-					X = float.Parse(subs[1].Split(' ')[0].Replace('.', ','));
-					Y = float.Parse(subs[1].Split(' ')[1].Replace('.', ','));
-					Vx = float.Parse(subs[2].Split(' ')[0].Replace('.', ','));
-					Vy = float.Parse(subs[2].Split(' ')[1].Replace('.', ','));
-					Palivo = float.Parse(subs[3].Replace('.', ','));
+					X = float.Parse(subs[1].Split(' ')[0], CultureInfo.InvariantCulture);
+					Y = float.Parse(subs[1].Split(' ')[1], CultureInfo.InvariantCulture);
+					Vx = float.Parse(subs[2].Split(' ')[0], CultureInfo.InvariantCulture);
+					Vy = float.Parse(subs[2].Split(' ')[1], CultureInfo.InvariantCulture);
+					Palivo = float.Parse(subs[3], CultureInfo.InvariantCulture);
 				}
 			}
 		}

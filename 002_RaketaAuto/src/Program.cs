@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading;
 using ProgUstredni;
 
@@ -11,9 +12,7 @@ namespace RaketaAuto
 			string adresa = "127.0.0.1:8000";
 			float max_speed = -1.0f;
 			if(args.Length > 0) adresa = args[0];
-			// The argument's '.' is swapped for ',' before parsing, so the value parses as
-			// intended only under a culture whose decimal separator is a comma.
-			if(args.Length > 1) max_speed = float.Parse(args[1].Replace('.', ','));
+			if(args.Length > 1) max_speed = float.Parse(args[1], CultureInfo.InvariantCulture);
 
 			Raketa raketa = new Raketa(adresa);
 			Pilot pilot = new Pilot(raketa, max_speed);
