@@ -12,7 +12,7 @@ namespace RaketaServer
 	{
 		class Raketa { public float X, Y, Vx, Vy, Palivo = 1000; }
 
-		static float L = 100, R = 200;
+		static float L, R;
 		static List<Raketa> rakety = new List<Raketa>();
 
 		static string F(float a, float b) { return a.ToString(CultureInfo.InvariantCulture) + " " + b.ToString(CultureInfo.InvariantCulture); }
@@ -35,8 +35,9 @@ namespace RaketaServer
 		static void Main(string[] args)
 		{
 			int port = args.Length > 0 ? int.Parse(args[0]) : 8000;
-			float[] s = { 0, 300, L, R };
-			for (int i = 0; i < 4 && args.Length > 4; i++) s[i] = float.Parse(args[i + 1], CultureInfo.InvariantCulture);
+			float[] s = { 0, 300, 100, 200 };
+			if (args.Length > 4)
+				for (int i = 0; i < 4; i++) s[i] = float.Parse(args[i + 1], CultureInfo.InvariantCulture);
 			L = s[2];
 			R = s[3];
 
