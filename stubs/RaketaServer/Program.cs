@@ -15,14 +15,14 @@ namespace RaketaServer
 		static float L, R;
 		static List<Raketa> rakety = new List<Raketa>();
 
-		static string F(float a, float b) { return a.ToString(CultureInfo.InvariantCulture) + " " + b.ToString(CultureInfo.InvariantCulture); }
+		static string Dvojice(float a, float b) { return a.ToString(CultureInfo.InvariantCulture) + " " + b.ToString(CultureInfo.InvariantCulture); }
 
 		static string Stav(int id)
 		{
 			Raketa r = rakety[id - 1];
 			if (r.Y <= 0)
 				return L <= r.X && r.X <= R && r.Vy > -10 && Math.Abs(r.Vx) < 5 ? "Zdar!" : "Krach!";
-			return id + "\n" + F(r.X, r.Y) + "\n" + F(r.Vx, r.Vy) + "\n" + r.Palivo.ToString(CultureInfo.InvariantCulture) + "\n" + F(L, R);
+			return id + "\n" + Dvojice(r.X, r.Y) + "\n" + Dvojice(r.Vx, r.Vy) + "\n" + r.Palivo.ToString(CultureInfo.InvariantCulture) + "\n" + Dvojice(L, R);
 		}
 
 		static int Motor(Raketa r, string zapnuto)
@@ -35,11 +35,11 @@ namespace RaketaServer
 		static void Main(string[] args)
 		{
 			int port = args.Length > 0 ? int.Parse(args[0]) : 8000;
-			float[] s = { 0, 300, 100, 200 };
+			float[] start = { 0, 300, 100, 200 };
 			if (args.Length > 4)
-				for (int i = 0; i < 4; i++) s[i] = float.Parse(args[i + 1], CultureInfo.InvariantCulture);
-			L = s[2];
-			R = s[3];
+				for (int i = 0; i < 4; i++) start[i] = float.Parse(args[i + 1], CultureInfo.InvariantCulture);
+			L = start[2];
+			R = start[3];
 
 			var listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -53,7 +53,7 @@ namespace RaketaServer
 				int id;
 				if (ctx.Request.Url.AbsolutePath == "/start")
 				{
-					rakety.Add(new Raketa { X = s[0], Y = s[1] });
+					rakety.Add(new Raketa { X = start[0], Y = start[1] });
 					odpoved = Stav(rakety.Count);
 				}
 				else if (ctx.Request.Url.AbsolutePath == "/stav" && int.TryParse(q["id"], out id) && id >= 1 && id <= rakety.Count)
